@@ -1,0 +1,135 @@
+// The host's part: builds what one handler's scene would hold, then runs it from commands read on
+// standard input, as the engine and a user's clicks would.
+using System.Globalization;
+using System.Reflection;
+using Stores;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+public static class Host
+{
+    public static List<GameObject> objects = new List<GameObject>();
+    // Popups, dialogues, cutscene cameras and dummies are off when the scene opens.
+    static string[] startOff = { "itemPurechesed", "lessCoins", "BuyAllGunsDialogue", "Loading", "Load_Screen", "unlockLevelsDialogue", "unlockAllChapter", "cutSceneCam", "dummyCriminals", "Bomb" };
+
+    static void Main(string[] args)
+    {
+        var type = typeof(SoundManager).Assembly.GetType(args.FirstOrDefault() ?? "");
+        if (type == null || type == typeof(SoundManager) || !type.IsSubclassOf(typeof(MonoBehaviour)))
+        {
+            Console.WriteLine("usage: dotnet run --project example -- <GunSelectionHandler|LevelsHandler|DrugDealingHandler|HiestHandler|RoberyHandler|BombBlast>");
+            return;
+        }
+        Build(type.Name);
+        string line;
+        while (!Application.hasQuit && (line = Console.ReadLine()) != null)
+        {
+            try
+            {
+                Command(line);
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine(e.Message);
+            }
+        }
+    }
+
+    public static MonoBehaviour Build(string handlerName)
+    {
+        PlayerLoop.Reset();
+        objects.Clear();
+        var sound = Add("SoundManager");
+        sound.AddComponent<SoundManager>().click = sound.AddComponent<AudioSource>();
+        var holder = Add(handlerName);
+        holder.SetActive(false);
+        var handler = (MonoBehaviour)holder.AddComponent(typeof(SoundManager).Assembly.GetType(handlerName));
+        foreach (var field in handler.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
+            field.SetValue(handler, Inspector(field, field.GetValue(handler)));
+        if (handler is LevelsHandler levels)
+        {
+            levels.Mode2Btn.interactable = false;
+            // The level select scene comes after the menu (scene 1), where both its back button and the back key lead.
+            SceneManager.LoadScene(2);
+        }
+        // The two screens are store listeners; the four cutscene triggers stay off until the user turns them on.
+        holder.SetActive(handler is IGSSInAppPurchases);
+        return handler;
+    }
+
+    static object Inspector(FieldInfo field, object value)
+    {
+        var type = field.FieldType;
+        if (type == typeof(GameObject)) return Add(field.Name);
+        if (type == typeof(GameObject[])) return Enumerable.Range(0, 5).Select(i => Add(field.Name + i)).ToArray();
+        if (type == typeof(Sprite[])) return Enumerable.Range(0, 5).Select(i => new Sprite { name = field.Name + i }).ToArray();
+        if (type == typeof(int[])) return new[] { 0, 500, 1000, 1500, 2000 };
+        if (type == typeof(List<Button>)) return Enumerable.Range(0, 10).Select(i => Add(field.Name + i).AddComponent<Button>()).ToList();
+        if (type.IsSubclassOf(typeof(Component))) return Add(field.Name).AddComponent(type);
+        if (type == typeof(float)) return 5f;
+        if (type == typeof(bool)) return true;
+        return value;
+    }
+
+    static GameObject Add(string name)
+    {
+        var gameObject = new GameObject(name);
+        gameObject.SetActive(!startOff.Contains(name));
+        objects.Add(gameObject);
+        return gameObject;
+    }
+
+    public static void Command(string line)
+    {
+        var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        var target = objects.Find(gameObject => gameObject.name == words.ElementAtOrDefault(1));
+        switch (words.FirstOrDefault())
+        {
+            case null:
+                return;
+            case "wait":
+                PlayerLoop.Run(float.Parse(words[1], CultureInfo.InvariantCulture));
+                return;
+            case "key":
+                Input.held = Enum.Parse<KeyCode>(words[1]);
+                PlayerLoop.Frame();
+                Input.held = null;
+                return;
+            case "show":
+                foreach (var gameObject in objects) Console.WriteLine(Describe(gameObject));
+                Console.WriteLine("scene " + SceneManager.GetActiveScene().buildIndex);
+                return;
+            case "click" or "on" or "off" when target == null:
+                Console.WriteLine("no object: " + words.ElementAtOrDefault(1));
+                return;
+            case "on" or "off":
+                target.SetActive(words[0] == "on");
+                return;
+            case "click":
+                var behaviour = target.GetComponent<MonoBehaviour>();
+                var method = behaviour.GetType().GetMethod(words[2], BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
+                if (method == null)
+                {
+                    Console.WriteLine("no method: " + words[2]);
+                    return;
+                }
+                var arguments = method.GetParameters().Select(parameter => Convert.ChangeType(words[3], parameter.ParameterType)).ToArray();
+                method.Invoke(behaviour, BindingFlags.DoNotWrapExceptions, null, arguments, null);
+                return;
+            default:
+                Console.WriteLine("unknown command: " + words[0]);
+                return;
+        }
+    }
+
+    static string Describe(GameObject gameObject) =>
+        gameObject.name + (gameObject.activeSelf ? " on" : " off") + gameObject.GetComponent<Behaviour>() switch
+        {
+            Text text => " text=" + text.text,
+            Image image => " sprite=" + image.sprite?.name + " enabled=" + image.enabled,
+            Slider slider => " value=" + slider.value,
+            Button button => " interactable=" + button.interactable,
+            _ => "",
+        };
+}

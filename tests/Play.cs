@@ -33,7 +33,20 @@ public class Play
 
     public GameObject this[string name] => Host.objects.Find(gameObject => gameObject.name == name);
 
+    public T Get<T>(string name) where T : Component => this[name].GetComponent<T>();
+
     // "on" or "off" for each object named, space separated.
     public string States(string names) =>
         string.Join(" ", names.Split(' ').Select(name => this[name].activeSelf ? "on" : "off"));
+
+    // Each step is "command => the states of names after it".
+    public void Steps(string names, params string[] steps)
+    {
+        foreach (var step in steps)
+        {
+            var command = step.Split(" => ")[0];
+            Run(command);
+            Assert.Equal(step, command + " => " + States(names));
+        }
+    }
 }

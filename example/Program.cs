@@ -1,5 +1,4 @@
-// The host's part: builds what one handler's scene would hold, then runs it from commands read on
-// standard input, as the engine and a user's clicks would.
+// The host's part: builds one handler's scene and runs it from commands on standard input.
 using System.Globalization;
 using System.Reflection;
 using Stores;
@@ -9,19 +8,19 @@ using UnityEngine.UI;
 
 public static class Host
 {
-    public static List<GameObject> objects = new List<GameObject>();
+    public static List<GameObject> objects = new();
+    const BindingFlags declared = BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly;
     // Popups, dialogues, cutscene cameras and dummies are off when the scene opens.
     static string[] startOff = { "itemPurechesed", "lessCoins", "BuyAllGunsDialogue", "Loading", "Load_Screen", "unlockLevelsDialogue", "unlockAllChapter", "cutSceneCam", "dummyCriminals", "Bomb" };
 
     static void Main(string[] args)
     {
-        var type = typeof(SoundManager).Assembly.GetType(args.FirstOrDefault() ?? "");
-        if (type == null || type == typeof(SoundManager) || !type.IsSubclassOf(typeof(MonoBehaviour)))
+        if (typeof(SoundManager).Assembly.GetType(args.FirstOrDefault() ?? "")?.IsSubclassOf(typeof(MonoBehaviour)) != true)
         {
-            Console.WriteLine("usage: dotnet run --project example -- <GunSelectionHandler|LevelsHandler|DrugDealingHandler|HiestHandler|RoberyHandler|BombBlast>");
+            Console.WriteLine("usage: dotnet run --project example -- <HandlerName>");
             return;
         }
-        Build(type.Name);
+        Build(args[0]);
         string line;
         while (!Application.hasQuit && (line = Console.ReadLine()) != null)
         {
@@ -45,15 +44,15 @@ public static class Host
         var holder = Add(handlerName);
         holder.SetActive(false);
         var handler = (MonoBehaviour)holder.AddComponent(typeof(SoundManager).Assembly.GetType(handlerName));
-        foreach (var field in handler.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
+        foreach (var field in handler.GetType().GetFields(declared))
             field.SetValue(handler, Inspector(field, field.GetValue(handler)));
         if (handler is LevelsHandler levels)
         {
             levels.Mode2Btn.interactable = false;
-            // The level select scene comes after the menu (scene 1), where both its back button and the back key lead.
+            // The level select scene follows the menu, scene 1, where its back button and key lead.
             SceneManager.LoadScene(2);
         }
-        // The two screens are store listeners; the four cutscene triggers stay off until the user turns them on.
+        // The screens are store listeners; cutscene triggers stay off until turned on.
         holder.SetActive(handler is IGSSInAppPurchases);
         return handler;
     }
@@ -108,12 +107,7 @@ public static class Host
                 return;
             case "click":
                 var behaviour = target.GetComponent<MonoBehaviour>();
-                var method = behaviour.GetType().GetMethod(words[2], BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
-                if (method == null)
-                {
-                    Console.WriteLine("no method: " + words[2]);
-                    return;
-                }
+                var method = behaviour.GetType().GetMethod(words[2], declared);
                 var arguments = method.GetParameters().Select(parameter => Convert.ChangeType(words[3], parameter.ParameterType)).ToArray();
                 method.Invoke(behaviour, BindingFlags.DoNotWrapExceptions, null, arguments, null);
                 return;

@@ -17,6 +17,9 @@ public class BombBlast : MonoBehaviour
     IEnumerator BombBlastHandler()
     {
         yield return new WaitForSeconds(2);
+        Bomb.SetActive(true);
+        cutSceneCam.SetActive(true);
         yield return new WaitForSeconds(7);
+        cutSceneCam.SetActive(false);
     }
 }

@@ -1,8 +1,7 @@
 using System;
 
 /// <summary>
-/// Holds the save in Data. A new save has no coins, ads on, six guns with only gun 0 unlocked, and
-/// two chapters with only chapter 0 unlocked, each with one level unlocked.
+/// Holds the save in Data. A new save has only gun 0 and chapter 0 unlocked.
 /// </summary>
 public class DataHandler
 {

@@ -1,6 +1,5 @@
-// Stand-ins for the game's outside services: the ad SDK (AdsUtility, ConsoliDLL), the in-app store
-// (Stores) and the analytics service (CustomAnalytics). They show no ads, take no money and send
-// nothing: each prints what it was asked, and the store answers unpaid.
+// Stand-ins for the ad SDK (AdsUtility, ConsoliDLL), the in-app store (Stores) and analytics
+// (CustomAnalytics): each prints what it is asked; the store answers unpaid.
 using System;
 
 public static class AdsUtility

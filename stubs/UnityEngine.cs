@@ -1,6 +1,5 @@
-// Stand-in for the Unity engine (UnityEngine, UnityEngine.UI, UnityEngine.SceneManagement): only the
-// members the scripts call, with Unity's lifecycle, coroutines and Invoke, and PlayerLoop, the host's
-// call that runs frames. It renders and plays nothing; a scene load only records its build index.
+// Stand-in for the Unity engine, its UI and scene manager: the members the scripts call, and PlayerLoop,
+// the host's call that runs frames. It renders and plays nothing; a scene load records its index.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -19,12 +18,9 @@ namespace UnityEngine
     public class GameObject : Object
     {
         public bool activeSelf { get; private set; } = true;
-        List<Component> components = new List<Component>();
+        List<Component> components = new();
 
-        public GameObject(string name)
-        {
-            this.name = name;
-        }
+        public GameObject(string name) => this.name = name;
 
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
 
@@ -73,15 +69,12 @@ namespace UnityEngine
 
         internal void Enable()
         {
-            if (!awake)
-            {
-                awake = true;
-                Call("Awake");
-            }
+            if (!awake) Call("Awake");
+            awake = true;
             if (enabled) Call("OnEnable");
         }
 
-        // The scripts' lifecycle methods are private, so they are found by name, as Unity does.
+        // Lifecycle methods are private, so they are found by name, as Unity does.
         internal void Call(string method) =>
             GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
                 ?.Invoke(this, BindingFlags.DoNotWrapExceptions, null, null, null);
@@ -118,10 +111,7 @@ namespace UnityEngine
     {
         internal float seconds;
 
-        public WaitForSeconds(float seconds)
-        {
-            this.seconds = seconds;
-        }
+        public WaitForSeconds(float seconds) => this.seconds = seconds;
     }
 
     public class AsyncOperation
@@ -145,19 +135,13 @@ namespace UnityEngine
         }
     }
 
-    public class Sprite : Object
-    {
-    }
+    public class Sprite : Object { }
 
-    public struct Vector3
-    {
-    }
+    public struct Vector3 { }
 
     public class HeaderAttribute : Attribute
     {
-        public HeaderAttribute(string header)
-        {
-        }
+        public HeaderAttribute(string header) { }
     }
 
     public static class Time
@@ -202,7 +186,7 @@ namespace UnityEngine
 
     public static class PlayerPrefs
     {
-        static Dictionary<string, int> values = new Dictionary<string, int>();
+        static Dictionary<string, int> values = new();
 
         public static void SetInt(string key, int value) => values[key] = value;
     }
@@ -214,7 +198,7 @@ namespace UnityEngine
 
     public static class JsonUtility
     {
-        static JsonSerializerOptions options = new JsonSerializerOptions { IncludeFields = true };
+        static JsonSerializerOptions options = new() { IncludeFields = true };
 
         public static string ToJson(object obj) => JsonSerializer.Serialize(obj, obj.GetType(), options);
 
@@ -231,10 +215,10 @@ namespace UnityEngine
     public static class PlayerLoop
     {
         public const float step = 0.02f;
-        public static List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
-        internal static List<Coroutine> routines = new List<Coroutine>();
-        internal static List<(MonoBehaviour owner, string method, double due)> invokes = new List<(MonoBehaviour, string, double)>();
-        internal static List<AsyncOperation> loading = new List<AsyncOperation>();
+        public static List<MonoBehaviour> behaviours = new();
+        internal static List<Coroutine> routines = new();
+        internal static List<(MonoBehaviour owner, string method, double due)> invokes = new();
+        internal static List<AsyncOperation> loading = new();
         internal static double time;
 
         public static void Run(float seconds)
@@ -263,7 +247,7 @@ namespace UnityEngine
             }
         }
 
-        // A new scene: the last one's objects, routines and calls are gone, and time starts again.
+        // A new scene: the last one's objects and calls are gone.
         public static void Reset()
         {
             behaviours.Clear();
@@ -272,7 +256,6 @@ namespace UnityEngine
             loading.Clear();
             time = 0;
             Time.timeScale = 1;
-            Input.held = null;
             Application.hasQuit = false;
             SceneManager.active = default;
         }

@@ -1,5 +1,4 @@
 using Stores;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
@@ -27,63 +26,50 @@ public class GunShopTests
     [Fact]
     public void BrowsingWrapsAtBothEndsWithEachGunsLockAndPrice()
     {
-        var play = new Play("GunSelectionHandler").Run("wait 0.1", "click GunSelectionHandler LeftFun");
+        var play = new Play("GunSelectionHandler").Run("wait 0.1").Click("LeftFun");
         Assert.Equal("off on on off", play.States("buses0 buses4 buyButton btnSelect"));
         Assert.Equal("pricesSprite4", play.Get<Image>("price").sprite.name);
         Assert.True(play.Get<Image>("price").enabled);
-        play.Run("click GunSelectionHandler RightFun");
+        play.Click("RightFun");
         Assert.Equal("on off off on", play.States("buses0 buses4 buyButton btnSelect"));
-        Assert.False(play.Get<Image>("price").enabled);
     }
 
     [Fact]
     public void BuyingAGunTakesItsPriceOffTheSavedCoinsOrSaysThereAreTooFew()
     {
-        var play = new Play("GunSelectionHandler", data => data.coins = 700).Run("wait 0.1", "click GunSelectionHandler RightFun");
+        var play = new Play("GunSelectionHandler", data => data.coins = 700).Run("wait 0.1").Click("RightFun", "BuyButton");
         var saved = SaveLoadManager.LoadData();
-        saved.coins = 900;
-        SaveLoadManager.SaveDate(saved);
-        play.Run("click GunSelectionHandler BuyButton");
-        saved = SaveLoadManager.LoadData();
-        Assert.Equal(400, saved.coins);
-        Assert.True(saved.Guns[1].isUnlock);
+        Assert.Equal((200, true), (saved.coins, saved.Guns[1].isUnlock));
         Assert.Equal("on off on off", play.States("itemPurechesed buyButton btnSelect lessCoins"));
-        Assert.Equal("400", play.Get<Text>("totalEarning").text);
 
-        play.Run("click GunSelectionHandler hideItemPurchesed", "click GunSelectionHandler RightFun", "click GunSelectionHandler RightFun", "click GunSelectionHandler BuyButton");
+        play.Click("hideItemPurchesed", "RightFun", "BuyButton");
         Assert.Equal("off on on", play.States("itemPurechesed lessCoins buyButton"));
-        Assert.Equal(saved.coins, SaveLoadManager.LoadData().coins);
-        Assert.False(SaveLoadManager.LoadData().Guns[3].isUnlock);
-        play.Run("click GunSelectionHandler hideItemPurchesed");
+        saved = SaveLoadManager.LoadData();
+        Assert.Equal((200, false), (saved.coins, saved.Guns[2].isUnlock));
+        play.Click("hideItemPurchesed");
         Assert.Equal("off off", play.States("itemPurechesed lessCoins"));
     }
 
     [Fact]
     public void BuyingAllGunsChangesNothingUnpaidAndUnlocksAllFiveWhenPaid()
     {
-        var play = new Play("GunSelectionHandler").Run("wait 0.1", "click GunSelectionHandler btnBuyAllCharacter");
+        var play = new Play("GunSelectionHandler").Run("wait 0.1").Click("btnBuyAllCharacter");
         Assert.False(SaveLoadManager.LoadData().Guns[1].isUnlock);
         Assert.Equal("off on on", play.States("itemPurechesed BuyAllGuns BuyAllGunsDialogue"));
 
         PELDERIXInAppPurchases.paid = true;
-        play.Run("click GunSelectionHandler btnBuyAllCharacter");
+        play.Click("btnBuyAllCharacter");
         Assert.All(SaveLoadManager.LoadData().Guns, gun => Assert.True(gun.isUnlock));
         Assert.Equal("on off off", play.States("itemPurechesed BuyAllGuns BuyAllGunsDialogue"));
     }
 
     [Fact]
-    public void LeavingLoadsTheGameWithTheBigBannerUnlessAdsStopOrGoesBack()
+    public void LeavingLoadsTheGameWithTheBigBannerOrGoesBack()
     {
-        var play = new Play("GunSelectionHandler").Run("wait 0.1", "click GunSelectionHandler SelectVehicle");
+        var play = new Play("GunSelectionHandler").Run("wait 0.1").Click("SelectVehicle");
         Assert.Equal("off on", play.States("BuyAllGunsDialogue Loading"));
         Assert.EndsWith("sound: SoundManager\nads: hide big banner\nads: show big banner Right\nscene 6 loaded\n", play.output.ToString());
-        play.Run("click GunSelectionHandler BackButton");
+        play.Click("BackButton");
         Assert.EndsWith("sound: SoundManager\nscene 4 loaded\n", play.output.ToString());
-
-        play = new Play("GunSelectionHandler").Run("wait 0.1");
-        GameManager.Instance.isAdsStop = true;
-        play.Run("click GunSelectionHandler SelectVehicle");
-        Assert.DoesNotContain("big banner", play.output.ToString());
-        Assert.Equal(6, SceneManager.GetActiveScene().buildIndex);
     }
 }

@@ -31,11 +31,12 @@ public class Play
         return this;
     }
 
+    public Play Click(params string[] calls) => Run(calls.Select(call => "click " + handler.name + " " + call).ToArray());
+
     public GameObject this[string name] => Host.objects.Find(gameObject => gameObject.name == name);
 
     public T Get<T>(string name) where T : Component => this[name].GetComponent<T>();
 
-    // "on" or "off" for each object named, space separated.
     public string States(string names) =>
         string.Join(" ", names.Split(' ').Select(name => this[name].activeSelf ? "on" : "off"));
 

@@ -215,7 +215,7 @@ namespace UnityEngine
     public static class PlayerLoop
     {
         public const float step = 0.02f;
-        public static List<MonoBehaviour> behaviours = new();
+        internal static List<MonoBehaviour> behaviours = new();
         internal static List<Coroutine> routines = new();
         internal static List<(MonoBehaviour owner, string method, double due)> invokes = new();
         internal static List<AsyncOperation> loading = new();

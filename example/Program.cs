@@ -15,12 +15,11 @@ public static class Host
 
     static void Main(string[] args)
     {
-        if (typeof(SoundManager).Assembly.GetType(args.FirstOrDefault() ?? "")?.IsSubclassOf(typeof(MonoBehaviour)) != true)
+        if (args.Length == 0 || Build(args[0]) == null)
         {
             Console.WriteLine("usage: dotnet run --project example -- <HandlerName>");
             return;
         }
-        Build(args[0]);
         string line;
         while (!Application.hasQuit && (line = Console.ReadLine()) != null)
         {
@@ -35,15 +34,18 @@ public static class Host
         }
     }
 
+    // Null when no handler has that name.
     public static MonoBehaviour Build(string handlerName)
     {
+        var type = typeof(SoundManager).Assembly.GetType(handlerName);
+        if (type?.IsSubclassOf(typeof(MonoBehaviour)) != true) return null;
         PlayerLoop.Reset();
         objects.Clear();
         var sound = Add("SoundManager");
         sound.AddComponent<SoundManager>().click = sound.AddComponent<AudioSource>();
         var holder = Add(handlerName);
         holder.SetActive(false);
-        var handler = (MonoBehaviour)holder.AddComponent(typeof(SoundManager).Assembly.GetType(handlerName));
+        var handler = (MonoBehaviour)holder.AddComponent(type);
         foreach (var field in handler.GetType().GetFields(declared))
             field.SetValue(handler, Inspector(field, field.GetValue(handler)));
         if (handler is LevelsHandler levels)
